@@ -1,5 +1,6 @@
 // Stand-in for the Kactus application server: a plain WCF host of the KPeCtlimWCF contract that
-// lets KPeCtlimBD run. Its answers are computed from each request and the session's state.
+// lets KPeCtlimBD run. Its answers are computed from each request, the session's user and company
+// and the server's providers. IncludeExceptionDetailInFaults: Mono sends a fault's text only so.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,13 +10,13 @@ using KPeCtlimBD.ServiceReference;
 
 namespace AppServer
 {
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession)]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, IncludeExceptionDetailInFaults = true)]
     public class ServidorKactus : IAppServerWcf
     {
         private string usuario;
         private object empresa;
         private List<string> salidas = new List<string>();
-        private Dictionary<string, List<string>> proveedores = new Dictionary<string, List<string>>();
+        private static Dictionary<string, List<string>> proveedores = new Dictionary<string, List<string>>();
 
         public static void Main(string[] args)
         {
