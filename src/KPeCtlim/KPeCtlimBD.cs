@@ -69,16 +69,7 @@ namespace KPeCtlimBD
             }
             catch (System.TimeoutException exception)
             {
-                InicializaServer();
-                object objeto = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
-                if (objeto == null)
-                {
-                    return DBNull.Value;
-                }
-                else
-                {
-                    return objeto;
-                }
+                throw new COMException(exception.GetType().FullName + Message);
             }
             catch (Exception ex)
             {
@@ -303,13 +294,13 @@ namespace KPeCtlimBD
             {
                 p_data_out = 0;
                 p_txtError = exception.Message;
-                return 0;
+                return 1;
             }
             catch (System.TimeoutException exception)
             {
                 p_data_out = 0;
                 p_txtError = exception.Message;
-                return 0;
+                return 1;
             }
             catch (Exception ex)
             {
@@ -508,11 +499,7 @@ namespace KPeCtlimBD
             }
             catch (System.TimeoutException exception)
             {
-                InicializaServer();
-                o_pDataIN2 = (Object[])pDataIN;
-                resultado2 = com.EjecutarSQL(o_pDataIN2, out objeto2, out pStError);
-                pDataOUT = objeto2;
-                return resultado2;
+                throw new COMException(exception.GetType().FullName + "  " + Message);
             }
             catch (Exception ex)
             {

@@ -27,7 +27,7 @@ namespace AppServer
         public static ServiceHost Abrir(int puerto)
         {
             ServiceHost host = new ServiceHost(typeof(ServidorKactus));
-            host.AddServiceEndpoint(typeof(IAppServerWcf), new NetTcpBinding(SecurityMode.None), "net.tcp://localhost:" + puerto + "/");
+            host.AddServiceEndpoint(typeof(IAppServerWcf), new NetTcpBinding(SecurityMode.Transport), "net.tcp://localhost:" + puerto + "/");
             host.Open();
             Console.WriteLine("Servidor en el puerto " + puerto);
             return host;

@@ -114,6 +114,8 @@ namespace KPeCtlimBD.Tests
         {
             Assert.Equal(1, kactus.ProgramLogin(new object[] { "ana", "" }, out datos, out error));
             Assert.Equal("Falta el usuario o la clave", error);
+            Reiniciar();
+            Assert.Equal(1, kactus.ProgramLogin(new object[] { "ana", "secreto" }, out datos, out error));
         }
 
         [Fact]
@@ -138,16 +140,21 @@ namespace KPeCtlimBD.Tests
         {
             kactus.AS_ApplyUpdates("perdida", "r1", 0, out cuenta, ref owner);
             Reiniciar();
-            Assert.Equal(0, kactus.EjecutarSQL(new object[] { "select 1" }, out datos, out error));
-            Assert.Equal("ana", ((object[])datos)[0]);
-            Reiniciar();
             Assert.Equal("r1", kactus.AS_GetRecords("perdida", -1, out cuenta, 0, "", ref parametros, ref owner));
             Reiniciar();
             Assert.Contains("El tiempo de inactividad ha sido superado", Assert.Throws<COMException>(() => kactus.BuscarFechaServidor()).Message);
             kactus.Set_Appserver("localhost", Puerto.ToString());
+            kactus.ProgramLogin(new object[] { "ana", "secreto" }, out datos, out error);
+            Reiniciar();
+            Assert.Contains("El tiempo de inactividad ha sido superado", Assert.Throws<COMException>(() => kactus.EjecutarSQL(new object[] { "select 1" }, out datos, out error)).Message);
+            kactus.Set_Appserver("localhost", Puerto.ToString());
+            kactus.ProgramLogin(new object[] { "ana", "secreto" }, out datos, out error);
+            Reiniciar();
+            Assert.Contains("El tiempo de inactividad ha sido superado", Assert.Throws<COMException>(() => kactus.AS_ApplyUpdates("perdida", "r2", 0, out cuenta, ref owner)).Message);
+            kactus.Set_Appserver("localhost", Puerto.ToString());
             kactus.ProgramLogin(new object[] { "ana", "" }, out datos, out error);
             Reiniciar();
-            Assert.Equal("Falta el usuario o la clave", Assert.Throws<COMException>(() => kactus.EjecutarSQL(new object[] { "select 1" }, out datos, out error)).Message);
+            Assert.Equal("Falta el usuario o la clave", Assert.Throws<COMException>(() => kactus.AS_GetRecords("perdida", -1, out cuenta, 0, "", ref parametros, ref owner)).Message);
         }
 
         [Fact]
