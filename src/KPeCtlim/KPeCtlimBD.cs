@@ -26,7 +26,7 @@ namespace KPeCtlimBD
     public class KPeCtlim : IKPeCtlim, Midas.IAppServer, IDisposable
     {
         #region Variables
-        private ServiceReference.IAppServerWcf com;
+        private ServiceReference.IKPeCtlimWCF com;
         private object g_data_in;
         private object g_data_out;
         private string g_Txterror;
@@ -273,7 +273,7 @@ namespace KPeCtlimBD
         {
             g_valueA = valueA;
             g_valueB = valueB;
-            com = new ServiceWrapper<KPeCtlimBD.ServiceReference.IAppServerWcf>(valueA, valueB).Channel;
+            com = new ServiceWrapper<ServiceReference.IKPeCtlimWCF>(valueA, valueB).Channel;
         }
         public int ProgramLogin(Object p_data_in, out Object p_data_out, out string p_txtError)
         {
@@ -527,7 +527,7 @@ namespace KPeCtlimBD
 namespace KPeCtlimBD.ServiceReference {
     [System.ServiceModel.ServiceContractAttribute(Namespace="http://kactus", ConfigurationName="ServiceReference.IKPeCtlimWCF", SessionMode=System.ServiceModel.SessionMode.Required)]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public interface IAppServerWcf {
+    public interface IKPeCtlimWCF {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://kactus/IKPeCtlimWCF/AS_ApplyUpdates", ReplyAction="http://kactus/IKPeCtlimWCF/AS_ApplyUpdatesResponse")]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(object[]))]

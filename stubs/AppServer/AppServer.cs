@@ -11,7 +11,7 @@ using KPeCtlimBD.ServiceReference;
 namespace AppServer
 {
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, IncludeExceptionDetailInFaults = true)]
-    public class ServidorKactus : IAppServerWcf
+    public class ServidorKactus : IKPeCtlimWCF
     {
         private string usuario;
         private object empresa;
@@ -27,7 +27,7 @@ namespace AppServer
         public static ServiceHost Abrir(int puerto)
         {
             ServiceHost host = new ServiceHost(typeof(ServidorKactus));
-            host.AddServiceEndpoint(typeof(IAppServerWcf), new NetTcpBinding(SecurityMode.Transport), "net.tcp://localhost:" + puerto + "/");
+            host.AddServiceEndpoint(typeof(IKPeCtlimWCF), new NetTcpBinding(SecurityMode.Transport), "net.tcp://localhost:" + puerto + "/");
             host.Open();
             Console.WriteLine("Servidor en el puerto " + puerto);
             return host;
