@@ -8,7 +8,7 @@ namespace KPeCtlimBD
     [ComVisible(true)]
     public interface IKPeCtlim
     {
-        void Set_Appserver(string valueA, string valueB);
+        void Set_Appserver(string pStServidor, string pStPuerto);
         int ProgramLogin(object p_data_in, out object p_data_out, out string p_txtError);
         int Generic(object pDataIN, out object pDataOUT);
         DateTime BuscarFechaServidor();
@@ -30,8 +30,8 @@ namespace KPeCtlimBD
         private object g_data_in;
         private object g_data_out;
         private string g_Txterror;
-        private string g_valueA;
-        private string g_valueB;
+        private string g_servidor;
+        private string g_puerto;
         private string Message = "El tiempo de inactividad ha sido superado, por favor ingrese nuevamente";
         #endregion
 
@@ -263,17 +263,17 @@ namespace KPeCtlimBD
         }
         private void InicializaServer()
         {
-            Set_Appserver(g_valueA, g_valueB);
+            Set_Appserver(g_servidor, g_puerto);
             if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1)
             {
                 throw new COMException(g_Txterror);
             }
         }
-        public void Set_Appserver(string valueA, string valueB)
+        public void Set_Appserver(string pStServidor, string pStPuerto)
         {
-            g_valueA = valueA;
-            g_valueB = valueB;
-            com = new ServiceWrapper<ServiceReference.IKPeCtlimWCF>(valueA, valueB).Channel;
+            g_servidor = pStServidor;
+            g_puerto = pStPuerto;
+            com = new ServiceWrapper<ServiceReference.IKPeCtlimWCF>(pStServidor, pStPuerto).Channel;
         }
         public int ProgramLogin(Object p_data_in, out Object p_data_out, out string p_txtError)
         {
