@@ -472,12 +472,6 @@ namespace KPeCtlimBD
             Object[] o_pDataIN;
             Object[] objeto;
             Int32 resultado;
-            Object[] o_pDataIN1;
-            Object[] objeto1;
-            Int32 resultado1;
-            Object[] o_pDataIN2;
-            Object[] objeto2;
-            Int32 resultado2;
             try
             {
                 o_pDataIN = (Object[])pDataIN;
@@ -492,10 +486,10 @@ namespace KPeCtlimBD
             catch (System.ServiceModel.CommunicationException exception)
             {
                 InicializaServer();
-                o_pDataIN1 = (Object[])pDataIN;
-                resultado1 = com.EjecutarSQL(o_pDataIN1, out objeto1, out pStError);
-                pDataOUT = objeto1;
-                return resultado1;
+                o_pDataIN = (Object[])pDataIN;
+                resultado = com.EjecutarSQL(o_pDataIN, out objeto, out pStError);
+                pDataOUT = objeto;
+                return resultado;
             }
             catch (System.TimeoutException exception)
             {
